@@ -57,8 +57,9 @@ public static class Host {
 		for (int i = 1; name.EndsWith("levels") && i <= 10; i++) {
 			GameObject level = new GameObject(name.Replace("levels", "") + "Level" + i);
 			level.transform.SetParent(made.transform);
-			buttons.Add(level.AddComponent<Button>());
-			buttons[buttons.Count - 1].interactable = false;
+			Button button = level.AddComponent<Button>();
+			button.interactable = false;
+			buttons.Add(button);
 		}
 		return made;
 	}
