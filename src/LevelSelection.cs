@@ -163,10 +163,10 @@ public class LevelSelection : MonoBehaviour {
 
 	public void BackButton(){
 		loading.gameObject.SetActive (true);
-		StartCoroutine (LoadMain());
+		StartCoroutine (LoadVehicleSelection());
 	}
 
-	IEnumerator LoadMain(){
+	IEnumerator LoadVehicleSelection(){
 		// Keeps the loading overlay on screen for one second before the scene change.
 		yield return new WaitForSeconds (1.0f);
 		Application.LoadLevel ("VehicleSelection");
